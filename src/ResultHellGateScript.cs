@@ -410,6 +410,7 @@ public class ResultHellGateScript : MonoBehaviour
             SetScore();
             GameManager.instance.HellGatePlayCount++;
             SetTitleRank();
+            StartGaugeAnimation();
             SetPrivateRank();
             animation.Play("UI_resulthellgate");
             StartAllCheck();

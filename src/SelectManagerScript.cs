@@ -202,6 +202,10 @@ public class SelectManagerScript : MonoBehaviour
 	{	
 		// The time scale is reset in case the previous scene was left paused.
 		Time.timeScale = 1.0f;
+		
+		// Pages 0 to HELLGATE_SET, so that RightX is the hell gate page before InitPosition hands it on.
+		for(int i = 0; i <= HELLGATE_SET; i++)
+			IncreasePageCount();
 		GameManager.instance.InitMedal();
 		
 		if(Application.platform == RuntimePlatform.IPhonePlayer)

@@ -1,0 +1,7 @@
+/// <summary>
+/// What a Facebook or Twitter post is about.
+/// </summary>
+public enum FEEDMESSAGE
+{
+	FEED_HELLGATE,
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class LogManager
+{
+	public static LogManager instance = new LogManager();
+	
+	/// <summary>
+	/// An iPhone is jailbroken when Cydia is installed on it. That is logged.
+	/// </summary>
+	public bool IsJainbreake()
+	{
+		bool bJailbreak = System.IO.Directory.Exists("/Applications/Cydia.app");
+		if(bJailbreak)
+			Debug.Log("Jailbroken device");
+		return bJailbreak;
+	}
+}

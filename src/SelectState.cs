@@ -1,0 +1,5 @@
+public enum SelectState
+{
+	SelectMenu,
+	SelectGun,
+}
