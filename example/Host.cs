@@ -2,6 +2,7 @@
 // scenes (Scenes), runs the frame loop and feeds the typed taps, swipes and keys, one command a
 // line from standard input or from the file named first. It holds no game logic.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 
@@ -17,7 +18,14 @@ public static class Host
             if (strLine.Trim().Length == 0 || strLine.StartsWith("#"))
                 continue;
             Console.WriteLine("> " + strLine);
-            Run(strLine);
+            try
+            {
+                Run(strLine);
+            }
+            catch (Exception ex)
+            {
+                Console.WriteLine("error: " + ex.Message);
+            }
         }
     }
 
@@ -98,7 +106,10 @@ public static class Host
 
     static GameObject First(string strName)
     {
-        return Engine.Find(strName)[0];
+        List<GameObject> list = Engine.Find(strName);
+        if (list.Count == 0)
+            throw new ArgumentException("the scene has no object " + strName);
+        return list[0];
     }
 
     static void Touch(TouchPhase phase, Vector2 vPosition, Vector2 vDelta)
@@ -111,7 +122,7 @@ public static class Host
     /// <summary>A touch on the screen point of the object's collider.</summary>
     static void Tap(string strName)
     {
-        GameObject obj = Engine.Find(strName).Find(o => o.collider != null);
+        GameObject obj = Engine.Find(strName).Find(o => o.collider != null) ?? First(strName);
         Vector3 v = obj.transform.position - Camera.main.transform.position;
         Vector2 vScreen = new Vector2(v.x + Screen.width / 2f, v.y + Screen.height / 2f);
         Touch(TouchPhase.Began, vScreen, new Vector2(0f, 0f));

@@ -109,7 +109,7 @@ public static class Scenes
 
         sSelect.m_objControlBar = objBar;
         sSelect.m_objControlBarScroll = objScroll;
-        sSelect.m_objControlWeaponPopUp = Hidden(Make("ControlWeaponPopUp", null, 0f, 2100f));
+        sSelect.m_objControlWeaponPopUp = Make("ControlWeaponPopUp", null, 0f, 2100f);
         sSelect.m_objPopUpMedal = Make("PopUpMedal", null, 0f, 2200f);
         sSelect.m_objPopUpGunInfo = Make("PopUpGunInfo", null, 0f, 2300f);
         sSelect.m_objObjective = Make("Objective", null, 0f, 2400f);

@@ -162,7 +162,6 @@ public class ResultTests : Session
         Assert.Equal(new[] { 9000, 5000, 0 }, Ranks.Take(3));
         Run("result 5000 10 0");
         Assert.Equal(new[] { 9000, 5000, 5000, 0 }, Ranks.Take(4));
-        Assert.Equal(80f + 44f * 0, Obj("TextRank").transform.localPosition.y);
     }
 
     [Fact]

@@ -18,11 +18,6 @@ namespace UnityEngine
             return obj;
         }
 
-        public static void Destroy(Object obj)
-        {
-            Destroy(obj, 0f);
-        }
-
         /// <summary>Removes the object at the end of the frame that is t seconds of frame time away.</summary>
         public static void Destroy(Object obj, float t)
         {

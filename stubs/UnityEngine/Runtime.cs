@@ -32,7 +32,6 @@ namespace UnityEngine
         Moved,
         Stationary,
         Ended,
-        Canceled,
     }
 
     public static class Screen
@@ -46,11 +45,6 @@ namespace UnityEngine
         public static void Log(object message)
         {
             Console.WriteLine(message);
-        }
-
-        public static void LogError(object message)
-        {
-            Console.WriteLine("Error: " + message);
         }
     }
 
