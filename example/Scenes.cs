@@ -59,12 +59,6 @@ public static class Scenes
         return objCamera;
     }
 
-    static GameObject Hidden(GameObject obj)
-    {
-        GameManager.instance.SetView(obj, false);
-        return obj;
-    }
-
     static void BuildSelect()
     {
         GameObject objCamera = MakeCamera(240f, -160f);
@@ -105,7 +99,7 @@ public static class Scenes
         GameObject objMessage = Make("PopUpMessage", null, 0f, 2000f);
         Text("Text", objMessage, 0f, 0f);
         sSelect.m_sPopUpMessage = objMessage.AddComponent<PopUpScript>();
-        Hidden(objMessage);
+        GameManager.instance.SetView(objMessage, false);
 
         sSelect.m_objControlBar = objBar;
         sSelect.m_objControlBarScroll = objScroll;
