@@ -206,6 +206,7 @@ public class SelectManagerScript : MonoBehaviour
 		// Pages 0 to HELLGATE_SET, so that RightX is the hell gate page before InitPosition hands it on.
 		for(int i = 0; i <= HELLGATE_SET; i++)
 			IncreasePageCount();
+		
 		GameManager.instance.InitMedal();
 		
 		if(Application.platform == RuntimePlatform.IPhonePlayer)
