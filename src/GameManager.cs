@@ -351,7 +351,7 @@ public class GameManager
 	
 	/// <summary>
 	/// A gun's stage is open when it is the first of its set, or the stage of the gun before it in
-	/// the set is cleared ("Clear_" + that gun's name is saved as 1).
+	/// the set is cleared.
 	/// </summary>
 	public bool CompleteLevel(GunData sGun)
 	{
@@ -363,7 +363,15 @@ public class GameManager
 			if(sGunData.iCategory == sGun.iCategory)
 				sPrev = sGunData;
 		}
-		return sPrev == null || PlayerPrefs.GetInt("Clear_" + sPrev.strName) == 1;
+		return sPrev == null || IsClear(sPrev);
+	}
+	
+	/// <summary>
+	/// A gun's stage is cleared when "Clear_" + its name is saved as 1.
+	/// </summary>
+	private bool IsClear(GunData sGunData)
+	{
+		return PlayerPrefs.GetInt("Clear_" + sGunData.strName) == 1;
 	}
 	
 	/// <summary>
@@ -374,7 +382,7 @@ public class GameManager
 		int iCount = 0;
 		foreach(GunData sGunData in GameData.GUN)
 		{
-			if(sGunData.iCategory == iSet && sGunData.iDifficulty >= (int)eDifficulty.BOSS && PlayerPrefs.GetInt("Clear_" + sGunData.strName) == 1)
+			if(sGunData.iCategory == iSet && sGunData.iDifficulty >= (int)eDifficulty.BOSS && IsClear(sGunData))
 				iCount++;
 		}
 		return iCount;
