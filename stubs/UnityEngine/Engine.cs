@@ -88,10 +88,11 @@ namespace UnityEngine
 
             foreach (KeyValuePair<MonoBehaviour, IEnumerator> c in s_listCoroutine.ToArray())
             {
+                // A coroutine ends with its object; one that waits on a load goes on once it is done.
                 AsyncOperation async = c.Value.Current as AsyncOperation;
-                if (async != null && !async.isDone && !c.Key.gameObject.m_bDestroyed)
-                    continue;
-                if (c.Key.gameObject.m_bDestroyed || !c.Value.MoveNext())
+                if (c.Key.gameObject.m_bDestroyed)
+                    s_listCoroutine.Remove(c);
+                else if ((async == null || async.isDone) && !c.Value.MoveNext())
                     s_listCoroutine.Remove(c);
             }
 
