@@ -116,7 +116,7 @@ public class ResultHellGateScript : MonoBehaviour
 			}
 		}
 
-        SetLevelView(m_iAfterExp);
+        SetLevelView(m_iPreExp);
         // m_fGaugeAni is still 0 here, so the bar starts empty. SetBarGauge also records the
         // full-width scale that UpdateGauge later scales against.
         SetBarGauge((int)m_fGaugeAni);

@@ -448,9 +448,10 @@ public class SelectManagerScript : MonoBehaviour
 		int iPurchaseCount = 0;
 		
 		for(int i = 0; i < arrSetObjective.Length; i++)
-		{
 			iPurchaseCount += GameManager.instance.GetGunPurchaseCount(i);
-			
+		
+		for(int i = 0; i < arrSetObjective.Length; i++)
+		{
 			ArrayList arrObjective = arrSetObjective[i];
 			
 			for(int j = 0; j < arrObjective.Count; j++)

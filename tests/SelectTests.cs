@@ -68,6 +68,16 @@ public class SelectTests : Session
     }
 
     [Fact]
+    public void KindEightObjectivesOfAnEarlySetCountPurchasesOfLaterSets()
+    {
+        foreach (string strGun in new[] { "Glock18", "UMP45", "M4A1", "M249" })
+            PlayerPrefs.SetInt("Purchase_" + strGun, 1);
+
+        Run("select");
+        Assert.True(PlayerPrefs.GetInt("Objective_0_3_objective_total_4") == 1);
+    }
+
+    [Fact]
     public void MedalGrantsExpWhenTheGroupsFirstObjectiveHasNoGp()
     {
         PlayerPrefs.SetInt("Medal_0_0", 1);
