@@ -47,7 +47,7 @@ public class GameSetting
 	/// <summary>
 	/// The highest trophy whose score iScore reaches, or -1 for none.
 	/// </summary>
-	public int GetScoreThropy(int iScore)
+	public int GetScoreTrophy(int iScore)
 	{
 		int iTrophy = -1;
 		for(int i = 0; i < GameData.TROPHY_SCORE.Length; i++)
@@ -108,7 +108,7 @@ public class GameSetting
 		EtceteraAndroid.showProgressDialog(string.Empty, "Loading...");
 	}
 	
-	public void DestoryAd()
+	public void DestroyAd()
 	{
 		AdBanner.destroyBanner();
 	}

@@ -7,7 +7,7 @@ public class LogManager
 	/// <summary>
 	/// An iPhone is jailbroken when Cydia is installed on it. That is logged.
 	/// </summary>
-	public bool IsJainbreake()
+	public bool IsJailbreak()
 	{
 		bool bJailbreak = System.IO.Directory.Exists("/Applications/Cydia.app");
 		if(bJailbreak)

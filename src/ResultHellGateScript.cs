@@ -12,7 +12,7 @@ public class ResultHellGateScript : MonoBehaviour
     private const int MAX_WORLD_RANK = 100;
     private const int MAX_VIEW_RANK = 6;
     /// <summary>
-    /// Rank rows are laid out downward, 44 units apart. SetPrivatePositon scrolls by the same 44
+    /// Rank rows are laid out downward, 44 units apart. SetPrivatePosition scrolls by the same 44
     /// per row.
     /// </summary>
     private const float HEIGHT_RANK = 44f* (-1f);
@@ -129,7 +129,7 @@ public class ResultHellGateScript : MonoBehaviour
     {
         // Subscriptions made here are removed in OnDisable, so handlers do not pile up when the
         // object is enabled again.
-        GameSetting.instance.DestoryAd();
+        GameSetting.instance.DestroyAd();
 
         SocialNetworkingManager.facebookDialogCompleted             += CompleteFaceBookFeed;
         SocialNetworkingManager.twitterPost                         += CompleteTwitterFeed;
@@ -152,29 +152,29 @@ public class ResultHellGateScript : MonoBehaviour
     
     void CompleteFaceBookFeed()
     {
-        SuccccesFacebook();
+        SuccessFacebook();
     }
 	
     void CompleteTwitterFeed()
     {
-        SuccesTwitter();
+        SuccessTwitter();
     }
     
     void RequestSucceededFacebook()
     {
-        SuccccesFacebook();
+        SuccessFacebook();
     }
     
     void RequestSucceededTwitter(object response)
     {
-        SuccesTwitter();
+        SuccessTwitter();
     }
 
     /// <summary>
     /// The share bonus is granted once per day. After that a share only plays a sound. The bonus
     /// display object is removed after 2 seconds.
     /// </summary>
-    void SuccccesFacebook()
+    void SuccessFacebook()
     {
         if (!GameManager.instance.HasFacebookDayBonus)
         {
@@ -193,7 +193,7 @@ public class ResultHellGateScript : MonoBehaviour
         GameManager.instance.SetFaceBook(m_objFaceBook);
     }
     
-    void SuccesTwitter()
+    void SuccessTwitter()
     {
         if (!GameManager.instance.HasTwitterDayBonus)
         {
@@ -308,7 +308,7 @@ public class ResultHellGateScript : MonoBehaviour
     void ChangeTrophy()
     {
         m_iScore = GameManager.instance.CurrentHellGateScore;
-        m_iTrophy = GameSetting.instance.GetScoreThropy(m_iScore);
+        m_iTrophy = GameSetting.instance.GetScoreTrophy(m_iScore);
         
         // A trophy index of -1 (no trophy) loads Trophy_0 and switches the glow off.
         m_objBarUp.transform.FindChild("Trophy").renderer.material.mainTexture = (Texture2D)Resources.Load("Textures/Trophy/Trophy_" + (m_iTrophy + 1).ToString());
@@ -336,7 +336,7 @@ public class ResultHellGateScript : MonoBehaviour
         }
 
         m_iScore = GameManager.instance.CurrentHellGateScore;
-        m_iTrophy = GameSetting.instance.GetScoreThropy(m_iScore);
+        m_iTrophy = GameSetting.instance.GetScoreTrophy(m_iScore);
 
         m_objBarUp.transform.FindChild("Trophy").renderer.material.mainTexture = (Texture2D)Resources.Load("Textures/Trophy/Trophy_" + (m_iTrophy + 1).ToString());
 
@@ -613,14 +613,14 @@ public class ResultHellGateScript : MonoBehaviour
             objKillCount.GetComponent<TextMesh>().text = m_arrRank[i].ToString();
         }
 
-        SetPrivatePositon();
+        SetPrivatePosition();
     }
 
     /// <summary>
     /// Scrolls the list so the player's row is visible. Rows 0 to 5 fit without scrolling. Row
     /// index 9 moves the list up by (9+1-6)*44 = 176.
     /// </summary>
-    void    SetPrivatePositon()
+    void    SetPrivatePosition()
     {
         if (MAX_VIEW_RANK > m_iMyPrivateRank)
         {
@@ -686,7 +686,7 @@ public class ResultHellGateScript : MonoBehaviour
     /// Clamps the list's y position between 80 and 4216 so the list cannot be dragged past its
     /// ends.
     /// </summary>
-    void    SetPrivateRankPostion(Vector3 vPos)
+    void    SetPrivateRankPosition(Vector3 vPos)
     {
         if (vPos.y <= 80.0f)
         {
@@ -761,7 +761,7 @@ public class ResultHellGateScript : MonoBehaviour
                 {
                     Vector3 vPos = m_arrTextPrivateRank.transform.localPosition;
                     vPos.y += touch.deltaPosition.y * 2;
-                    SetPrivateRankPostion(vPos);
+                    SetPrivateRankPosition(vPos);
                 }
             }
 

@@ -244,7 +244,7 @@ public class SelectManagerScript : MonoBehaviour
 		m_eSelectState = SelectState.SelectMenu;
 		
 		if(Application.platform == RuntimePlatform.IPhonePlayer)
-			LogManager.instance.IsJainbreake();
+			LogManager.instance.IsJailbreak();
 		
 		EtceteraAndroid.hideProgressDialog();
 		
@@ -490,7 +490,7 @@ public class SelectManagerScript : MonoBehaviour
 	/// </summary>
 	private void SetObjective()
 	{
-		bool bSuccedssSet = true;
+		bool bSuccessSet = true;
 		ArrayList arrObjective = GameManager.instance.GetArrayObjective(GameManager.instance.Set -1, -1);
 		
 		for(int i = 0; i < arrObjective.Count; i++)
@@ -499,11 +499,11 @@ public class SelectManagerScript : MonoBehaviour
 			
 			if(sObjectiveData.Success == false)
 			{
-				bSuccedssSet = false;
+				bSuccessSet = false;
 			}
 		}
 		
-		if(bSuccedssSet)
+		if(bSuccessSet)
 		{
 			int iSet = GameManager.instance.Set - 1;
 			int iGroup = GameManager.instance.GetCurrentGroupNum(iSet);
@@ -744,7 +744,7 @@ public class SelectManagerScript : MonoBehaviour
 								audio.clip = m_sndSelect;
 				 				audio.Play();
 								
-								GoHellGateScorll();
+								GoHellGateScroll();
 								return;
 							}
 							else if("title_stats" == info.collider.gameObject.name)
@@ -845,7 +845,7 @@ public class SelectManagerScript : MonoBehaviour
 								audio.clip = m_sndSelect;
 				 				audio.Play();	
 						
-								StartOprion();
+								StartOption();
 								return;
 							}
 							
@@ -865,11 +865,11 @@ public class SelectManagerScript : MonoBehaviour
 				//Hight Limit Set
 	 			if(GameSetting.SCREEN_WIDTH / 2f < fDifPointValue)
 				{
-					MoveScorll(fDifValue);
+					MoveScroll(fDifValue);
 				}
 				else if(m_fTime < m_fTouchTime + 0.8f && m_fTouchMove < fDifPointValue)
 				{
-					MoveScorll(fDifValue);
+					MoveScroll(fDifValue);
 				}
 				else
 				{
@@ -892,7 +892,7 @@ public class SelectManagerScript : MonoBehaviour
 		}	
 	}
 	
-	private void StartOprion()
+	private void StartOption()
 	{
 		GameManager.instance.m_bSelectOption = GameManager.EOption.Option_General;
 		
@@ -919,7 +919,7 @@ public class SelectManagerScript : MonoBehaviour
 	}
 	
 	//Hell Gate
-	private void GoHellGateScorll()
+	private void GoHellGateScroll()
 	{
 		m_iObjective = HELLGATE_SET;
 		m_objControlBarScroll.SendMessage("SetNum", m_iObjective);
@@ -937,7 +937,7 @@ public class SelectManagerScript : MonoBehaviour
 	/// Moves the target one page in the swipe direction, updates the page indicators and clamps the
 	/// target to LeftX and RightX.
 	/// </summary>
-	private void MoveScorll(float fDifValue)
+	private void MoveScroll(float fDifValue)
 	{
 		m_iDir = fDifValue > 0.0 ? 1 : -1;
 						
