@@ -20,8 +20,8 @@ public class ResultHellGateScript : MonoBehaviour
     public GameObject m_objPopUpGrade;
     public GameObject m_objPopUpReward;
     public GameObject m_objPopUpTrophy;
-    private GameObject m_arrTextPrivateRank;
-    private GameObject m_arrTextWorldRank;
+    private GameObject m_objPrivateRankList;
+    private GameObject m_objWorldRankList;
     private int m_iMyPrivateRank;
     private int m_iMyWorldRank;
     private int m_iWorldRankCount;
@@ -435,13 +435,13 @@ public class ResultHellGateScript : MonoBehaviour
     {
         Level level = GameManager.instance.GetLevel(iExp);
 
-        ExText bar = m_objBar.transform.FindChild("Text_Lv").GetComponent<ExText>();
-        bar.SetText(Language.Get(level.strLevel));
+        ExText sLevelText = m_objBar.transform.FindChild("Text_Lv").GetComponent<ExText>();
+        sLevelText.SetText(Language.Get(level.strLevel));
 
-        GameObject obj = m_objBar.transform.FindChild("UI_icon").gameObject;
+        GameObject objIcon = m_objBar.transform.FindChild("UI_icon").gameObject;
         string strModeImage = "Textures/Level/Level_" + level.iId.ToString();
         Texture2D temp = (Texture2D)Resources.Load(strModeImage);
-        obj.renderer.material.mainTexture = temp;
+        objIcon.renderer.material.mainTexture = temp;
     }
 
     /// <summary>
@@ -466,8 +466,8 @@ public class ResultHellGateScript : MonoBehaviour
         m_objScore = m_objBarUp.transform.FindChild("Score").gameObject;
         m_objLvGauge = m_objBar.transform.FindChild("UI_result_exp").gameObject;
         m_objInfo = m_objBackRight.transform.FindChild("Info").gameObject;
-        m_arrTextPrivateRank = m_objBackLeft.transform.FindChild("TextRank").gameObject;
-        m_objPrivateRankBar = m_arrTextPrivateRank.transform.FindChild("YourRankBar").gameObject;
+        m_objPrivateRankList = m_objBackLeft.transform.FindChild("TextRank").gameObject;
+        m_objPrivateRankBar = m_objPrivateRankList.transform.FindChild("YourRankBar").gameObject;
         m_objFaceBook = m_objBarUp.transform.FindChild("Facebook").transform.FindChild("Facebook").gameObject;
         m_objTwitter = m_objBarUp.transform.FindChild("Twitter").transform.FindChild("Twitter").gameObject;
     }
@@ -591,7 +591,7 @@ public class ResultHellGateScript : MonoBehaviour
         for (int i = 0; i < MAX_PRIVATE_RANK; i++)
         {
             GameObject objRank = (GameObject)Instantiate(m_objTextPrivateRank);
-            objRank.transform.parent = m_arrTextPrivateRank.transform;
+            objRank.transform.parent = m_objPrivateRankList.transform;
             objRank.transform.localPosition = new Vector3(-110, -4 + HEIGHT_RANK * i);
             objRank.transform.localScale = new Vector3(8f, (4.3f + 4.3f), 1);
 
@@ -599,7 +599,7 @@ public class ResultHellGateScript : MonoBehaviour
             objRank.GetComponent<TextMesh>().text = iRank.ToString() + GameSetting.instance.GetRankString(iRank);
             
             GameObject objKillCount = (GameObject)Instantiate(m_objTextPrivateKilled);
-            objKillCount.transform.parent = m_arrTextPrivateRank.transform;
+            objKillCount.transform.parent = m_objPrivateRankList.transform;
             objKillCount.transform.localPosition = new Vector3(122, -4 + HEIGHT_RANK * i);
             objKillCount.transform.localScale = new Vector3(8f, 8f, 1);
 
@@ -624,11 +624,11 @@ public class ResultHellGateScript : MonoBehaviour
     {
         if (MAX_VIEW_RANK > m_iMyPrivateRank)
         {
-            m_arrTextPrivateRank.transform.localPosition += new Vector3(0, 0, 0);
+            m_objPrivateRankList.transform.localPosition += new Vector3(0, 0, 0);
         }
         else
         {
-            m_arrTextPrivateRank.transform.localPosition += new Vector3(0, (m_iMyPrivateRank + 1 - MAX_VIEW_RANK) * 44);
+            m_objPrivateRankList.transform.localPosition += new Vector3(0, (m_iMyPrivateRank + 1 - MAX_VIEW_RANK) * 44);
         }
     }
 
@@ -700,7 +700,7 @@ public class ResultHellGateScript : MonoBehaviour
             vPos.y = fCalcSize ;
         }
         
-        m_arrTextPrivateRank.transform.localPosition = vPos;       
+        m_objPrivateRankList.transform.localPosition = vPos;       
     }
 
     void    StarNextLevel(string strNextScene)
@@ -719,8 +719,8 @@ public class ResultHellGateScript : MonoBehaviour
         // Turns input off first, so no second touch can start another load during the fade.
         SetScript(false);
         
-        CameraFade m_sFade = GetComponent<CameraFade>();
-        m_sFade.StartFade(GameSetting.instance.FADE_START, 0.3f);
+        CameraFade sFade = GetComponent<CameraFade>();
+        sFade.StartFade(GameSetting.instance.FADE_START, 0.3f);
 
         AsyncOperation async = Application.LoadLevelAsync(strScene);
         yield return async;  
@@ -759,7 +759,7 @@ public class ResultHellGateScript : MonoBehaviour
                 // doubled.
                 if (Screen.width / 2 > touch.position.x)
                 {
-                    Vector3 vPos = m_arrTextPrivateRank.transform.localPosition;
+                    Vector3 vPos = m_objPrivateRankList.transform.localPosition;
                     vPos.y += touch.deltaPosition.y * 2;
                     SetPrivateRankPosition(vPos);
                 }
@@ -767,12 +767,12 @@ public class ResultHellGateScript : MonoBehaviour
 
             if (touch.phase == TouchPhase.Ended)
             {
-                RaycastHit sRay;
+                RaycastHit sHit;
                 Vector3 vTouch = touch.position;
                 Ray ray = Camera.main.ScreenPointToRay(vTouch);
-                if (Physics.Raycast(ray, out sRay))
+                if (Physics.Raycast(ray, out sHit))
                 {
-                    if ("Revenge" == sRay.collider.gameObject.name)
+                    if ("Revenge" == sHit.collider.gameObject.name)
                     {
                         audio.clip = m_sndSelect;
                         audio.Play();
@@ -780,12 +780,12 @@ public class ResultHellGateScript : MonoBehaviour
                         StarNextLevel(GameSetting.instance.SCENE_GAME);
                     }
                     
-                    if ("Quit" == sRay.collider.gameObject.name)
+                    if ("Quit" == sHit.collider.gameObject.name)
                     {
                         Quit();
                     }
                     
-                    if ("Store" == sRay.collider.gameObject.name)
+                    if ("Store" == sHit.collider.gameObject.name)
                     {
                         audio.clip = m_sndSelect;
                         audio.Play();
@@ -796,7 +796,7 @@ public class ResultHellGateScript : MonoBehaviour
                         return;
                     }
                     
-                    if ("LeaderBoard" == sRay.collider.gameObject.name)
+                    if ("LeaderBoard" == sHit.collider.gameObject.name)
                     {
                         audio.clip = m_sndSelect;
                         audio.Play();
@@ -804,7 +804,7 @@ public class ResultHellGateScript : MonoBehaviour
                         LeaderBoardManager.instance.ShowLeaderBoard();
                     }
                     
-                    if ("Berserk" == sRay.collider.gameObject.name)
+                    if ("Berserk" == sHit.collider.gameObject.name)
                     {
                         audio.clip = m_sndSelect;
                         audio.Play();
@@ -816,7 +816,7 @@ public class ResultHellGateScript : MonoBehaviour
                         objPopUp.SendMessage("SetControl", this.gameObject);
                     }
 
-                    if ("Trophy" == sRay.collider.gameObject.name)
+                    if ("Trophy" == sHit.collider.gameObject.name)
                     {
                         audio.clip = m_sndSelect;
                         audio.Play();
@@ -828,7 +828,7 @@ public class ResultHellGateScript : MonoBehaviour
                         SetScript(false);
                     }
                     
-                    if ("Facebook" == sRay.collider.gameObject.name)
+                    if ("Facebook" == sHit.collider.gameObject.name)
                     {
                         audio.clip = m_sndSelect;
                         audio.Play();
@@ -846,7 +846,7 @@ public class ResultHellGateScript : MonoBehaviour
                         }
                     }
                     
-                    if ("Twitter" == sRay.collider.gameObject.name)
+                    if ("Twitter" == sHit.collider.gameObject.name)
                     {
                         audio.clip = m_sndSelect;
                         audio.Play();

@@ -386,9 +386,9 @@ public class SelectManagerScript : MonoBehaviour
 	//UI
 	protected IEnumerator NextLevel(string strScene) 
 	{
-		CameraFade m_sFade = GetComponent<CameraFade>();
+		CameraFade sFade = GetComponent<CameraFade>();
 		
-		m_sFade.StartFade(GameSetting.instance.FADE_START, 0.3f);
+		sFade.StartFade(GameSetting.instance.FADE_START, 0.3f);
 	
 		AsyncOperation async = Application.LoadLevelAsync(strScene);
  		yield return async;
