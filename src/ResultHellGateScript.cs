@@ -440,8 +440,7 @@ public class ResultHellGateScript : MonoBehaviour
 
         GameObject objIcon = m_objBar.transform.FindChild("UI_icon").gameObject;
         string strModeImage = "Textures/Level/Level_" + level.iId.ToString();
-        Texture2D temp = (Texture2D)Resources.Load(strModeImage);
-        objIcon.renderer.material.mainTexture = temp;
+        objIcon.renderer.material.mainTexture = (Texture2D)Resources.Load(strModeImage);
     }
 
     /// <summary>
@@ -468,8 +467,8 @@ public class ResultHellGateScript : MonoBehaviour
         m_objInfo = m_objBackRight.transform.FindChild("Info").gameObject;
         m_objPrivateRankList = m_objBackLeft.transform.FindChild("TextRank").gameObject;
         m_objPrivateRankBar = m_objPrivateRankList.transform.FindChild("YourRankBar").gameObject;
-        m_objFaceBook = m_objBarUp.transform.FindChild("Facebook").transform.FindChild("Facebook").gameObject;
-        m_objTwitter = m_objBarUp.transform.FindChild("Twitter").transform.FindChild("Twitter").gameObject;
+        m_objFaceBook = m_objBarUp.transform.FindChild("Facebook").FindChild("Facebook").gameObject;
+        m_objTwitter = m_objBarUp.transform.FindChild("Twitter").FindChild("Twitter").gameObject;
     }
 
     void    SetTitle()
@@ -634,8 +633,7 @@ public class ResultHellGateScript : MonoBehaviour
 
     void    SetScript(bool bOn)
     {
-        ResultHellGateScript obj = (ResultHellGateScript)GetComponent("ResultHellGateScript");
-        obj.enabled = bOn;
+        enabled = bOn;
 
         if (true == bOn)
         {
@@ -666,7 +664,7 @@ public class ResultHellGateScript : MonoBehaviour
         {
             float fScoreRate = GameManager.instance.LevelRate(m_iAfterExp);
             
-            float fRateSpeed = fScoreRate / (float)m_fGaugeTime;
+            float fRateSpeed = fScoreRate / m_fGaugeTime;
 
             m_fGaugeAni += fRateSpeed * Time.deltaTime;
             
@@ -768,8 +766,7 @@ public class ResultHellGateScript : MonoBehaviour
             if (touch.phase == TouchPhase.Ended)
             {
                 RaycastHit sHit;
-                Vector3 vTouch = touch.position;
-                Ray ray = Camera.main.ScreenPointToRay(vTouch);
+                Ray ray = Camera.main.ScreenPointToRay(touch.position);
                 if (Physics.Raycast(ray, out sHit))
                 {
                     if ("Revenge" == sHit.collider.gameObject.name)

@@ -170,8 +170,7 @@ public class SelectManagerScript : MonoBehaviour
 			sScript.SendMessage("OnEnable");
 			
 			//Script
-			SelectManagerScript Script = GetComponent("SelectManagerScript") as SelectManagerScript;
-			Script.enabled = false;
+			enabled = false;
 			
 			GameManager.instance.StartSelect = true;
 			
@@ -214,27 +213,27 @@ public class SelectManagerScript : MonoBehaviour
 			//iPhonePopUp
 			if(iPhoneSettings.generation == iPhoneGeneration.iPad1Gen || iPhoneSettings.generation ==  iPhoneGeneration.iPad2Gen)
 			{
-				GameObject objFeedBack = GameObject.Find("title_FeedBack").gameObject;
+				GameObject objFeedBack = GameObject.Find("title_FeedBack");
 				GameManager.instance.SetView(objFeedBack, false);
 			}
 			
 			if(GameSetting.instance.DataTrans == true)
 			{
-				GameManager.instance.SetView(GameObject.Find("DataTrans_Touch").gameObject, false);
+				GameManager.instance.SetView(GameObject.Find("DataTrans_Touch"), false);
 			}
 		}
 		
-		GameManager.instance.SetView(GameObject.Find("title_leaderboards").gameObject, false);
-		GameManager.instance.SetView(GameObject.Find("DataTrans").gameObject, false);
-		GameManager.instance.SetView(GameObject.Find("DataTrans_Touch").gameObject, false);
+		GameManager.instance.SetView(GameObject.Find("title_leaderboards"), false);
+		GameManager.instance.SetView(GameObject.Find("DataTrans"), false);
+		GameManager.instance.SetView(GameObject.Find("DataTrans_Touch"), false);
 		
 		
 		if(GameSetting.instance.CanIndicate("INDICATE_TROPHY") == false)
 		{
-			GameManager.instance.SetView(GameObject.Find("TouchTrophy").gameObject, false);
+			GameManager.instance.SetView(GameObject.Find("TouchTrophy"), false);
 		}
 		
-		GameManager.instance.SetView(GameObject.Find("logopremium").gameObject, false);
+		GameManager.instance.SetView(GameObject.Find("logopremium"), false);
 	}
 	
 	void Start()
@@ -364,8 +363,7 @@ public class SelectManagerScript : MonoBehaviour
 	/// </summary>
 	private void SetScript(bool bOn)
 	{
-		SelectManagerScript sScript = GetComponent("SelectManagerScript") as SelectManagerScript;
-		sScript.enabled = bOn;
+		enabled = bOn;
 		
 		if(bOn)
 		{
@@ -661,7 +659,6 @@ public class SelectManagerScript : MonoBehaviour
 				            		m_sPopUpMessage.SetControl(m_objControlBar);									
 									
 									int iPrePageNum = GameManager.instance.PurchaseSet;
-									int iCurrentPageNum = sGunData.iCategory;
 									
 									m_sPopUpMessage.SetEnable(true);
 									m_sPopUpMessage.SetMessage(PopUpScript.eMessagePopUp.UnLock ,Language.Get("popup_text01") + " " + iPrePageNum.ToString() + Language.Get("popup_text02"));
@@ -729,7 +726,7 @@ public class SelectManagerScript : MonoBehaviour
 				 				audio.Play();
 								
 								GameSetting.instance.SetIndicate("INDICATE_TROPHY", true);
-								GameManager.instance.SetView(GameObject.Find("TouchTrophy").gameObject, false);
+								GameManager.instance.SetView(GameObject.Find("TouchTrophy"), false);
 								
 								GameObject objView = (GameObject)Instantiate(Resources.Load("Common/PopUp/TrophyListPopUp"));
 								objView.transform.parent = Camera.main.transform;
@@ -814,7 +811,7 @@ public class SelectManagerScript : MonoBehaviour
 								EtceteraBinding.showAlertWithTitleMessageAndButtons (Language.Get("select_datatrans1") + Language.Get("select_datatrans2"), 
 								                                             Language.Get("popup_datatrans"),Language.Get("popup_datatrans_yes"), Language.Get("update_no"));
 								
-								GameManager.instance.SetView(GameObject.Find("DataTrans_Touch").gameObject, false);
+								GameManager.instance.SetView(GameObject.Find("DataTrans_Touch"), false);
 							}
 							else if("title_Facebook" == info.collider.gameObject.name)
 							{
@@ -858,18 +855,16 @@ public class SelectManagerScript : MonoBehaviour
 				
 				basicPosition.y = transform.position.y;
 				
-				float fDifValue = deltaUpX;
-				
 				float fDifPointValue = Mathf.Abs(deltaUpX);
 				
 				//Hight Limit Set
 	 			if(GameSetting.SCREEN_WIDTH / 2f < fDifPointValue)
 				{
-					MoveScroll(fDifValue);
+					MoveScroll(deltaUpX);
 				}
 				else if(m_fTime < m_fTouchTime + 0.8f && m_fTouchMove < fDifPointValue)
 				{
-					MoveScroll(fDifValue);
+					MoveScroll(deltaUpX);
 				}
 				else
 				{
