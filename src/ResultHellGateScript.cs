@@ -15,7 +15,7 @@ public class ResultHellGateScript : MonoBehaviour
     /// Rank rows are laid out downward, 44 units apart. SetPrivatePosition scrolls by the same 44
     /// per row.
     /// </summary>
-    private const float HEIGHT_RANK = 44f* (-1f);
+    private const float HEIGHT_RANK = -44f;
 
     public GameObject m_objPopUpGrade;
     public GameObject m_objPopUpReward;
@@ -592,7 +592,7 @@ public class ResultHellGateScript : MonoBehaviour
             GameObject objRank = (GameObject)Instantiate(m_objTextPrivateRank);
             objRank.transform.parent = m_objPrivateRankList.transform;
             objRank.transform.localPosition = new Vector3(-110, -4 + HEIGHT_RANK * i);
-            objRank.transform.localScale = new Vector3(8f, (4.3f + 4.3f), 1);
+            objRank.transform.localScale = new Vector3(8f, 8.6f, 1);
 
             int iRank = i + 1;
             objRank.GetComponent<TextMesh>().text = iRank.ToString() + GameSetting.instance.GetRankString(iRank);

@@ -137,7 +137,7 @@ public class SelectManagerScript : MonoBehaviour
 	
 	private void Init()
 	{
-		basicPosition = new Vector3 (240f, -160.0f, -100f);
+		basicPosition = FIRST_POSITION;
 		LeftX   = basicPosition.x;
 		fUpPosition = basicPosition.y;
 		
@@ -410,7 +410,7 @@ public class SelectManagerScript : MonoBehaviour
 	{
 		int iPurchaseCount = GameManager.instance.GetGunPurchaseCount(GameManager.instance.Set - 1);
 		
-		for(int i = 0; i < 4; i++)
+		for(int i = 0; i < GameData.GROUP_COUNT; i++)
 		{
 			ArrayList arrResultObjective = GameManager.instance.GetArrayObjective(GameManager.instance.Set - 1, i);
 			
@@ -543,7 +543,7 @@ public class SelectManagerScript : MonoBehaviour
 	private bool CanHellGate()
 	{
 		int iLevelClearCount = 0;
-		for(int i = 0; i < 5; i++)
+		for(int i = 0; i < GameData.SET_COUNT; i++)
 		{
 			iLevelClearCount += GameManager.instance.GetSetBossClearCount(i+1);
 		}
@@ -633,9 +633,9 @@ public class SelectManagerScript : MonoBehaviour
 				// position on both axes. Otherwise the touch is treated as a swipe.
 				float deltaUpX = transform.position.x - basicPosition.x;
 
-				if(Mathf.Abs(deltaUpX) < 0.0f + 6)
+				if(Mathf.Abs(deltaUpX) < 6f)
 				{
-					if(Mathf.Abs((transform.position.y - basicPosition.y)) < 0.0f + 6)
+					if(Mathf.Abs(transform.position.y - basicPosition.y) < 6f)
 					{
 						RaycastHit info;
 						Ray ray=Camera.main.ScreenPointToRay(sTouch.position);
@@ -920,7 +920,7 @@ public class SelectManagerScript : MonoBehaviour
 		m_objControlBarScroll.SendMessage("SetNum", m_iObjective);
 		
 		Vector3 position = basicPosition;
-		position.x = FIRST_POSITION.x + (GameSetting.SCREEN_WIDTH * HELLGATE_SET);
+		position.x = LAST_POSITION.x;
 		basicPosition = position;
 		
 		m_iDir = 1;
@@ -980,13 +980,13 @@ public class SelectManagerScript : MonoBehaviour
 	{
 		if(bOn)
 		{
-			arrButton[0].renderer.enabled = false;
-			arrButton[1].renderer.enabled = true;			
+			arrButton[OFF_BUTTON].renderer.enabled = false;
+			arrButton[ON_BUTTON].renderer.enabled = true;			
 		}
 		else
 		{
-			arrButton[0].renderer.enabled = true;
-			arrButton[1].renderer.enabled = false;
+			arrButton[OFF_BUTTON].renderer.enabled = true;
+			arrButton[ON_BUTTON].renderer.enabled = false;
 		}
 	}
 	
