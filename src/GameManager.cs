@@ -43,7 +43,7 @@ public class GameManager
 	public string strGun = string.Empty;
 	public int CurrentHellGateScore;
 	public int BerserkBonusScore;
-	public EOption m_bSelectOption;
+	public EOption m_eSelectOption;
 	public DataAchievement m_DataAchievement = new DataAchievement();
 	
 	//Saved

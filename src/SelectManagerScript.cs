@@ -889,7 +889,7 @@ public class SelectManagerScript : MonoBehaviour
 	
 	private void StartOption()
 	{
-		GameManager.instance.m_bSelectOption = GameManager.EOption.Option_General;
+		GameManager.instance.m_eSelectOption = GameManager.EOption.Option_General;
 		
 		SetScript(false);
 		m_objOption.SendMessage("CreateView", gameObject);
